@@ -1,0 +1,13 @@
+namespace DXFCK.AnalysisDXF
+{
+  public class SpecifyCheker
+  {
+    /// <summary>
+    /// This method currently does nothing when called.
+    /// </summary>
+    public static void DoCheck()
+    {
+
+    }
+  }
+}
