@@ -19,11 +19,15 @@ namespace netDxf.Collections
   public class Layers
   {
     private readonly List<Layer> _items = new List<Layer>();
+    private readonly HashSet<Layer> _used = new HashSet<Layer>();
 
     internal Layers() { }
 
-    /// <summary>The LAYER table in file order, then the layers entities named that it lacked.</summary>
-    public IReadOnlyList<Layer> Items { get { return _items; } }
+    /// <summary>
+    /// The layers the drawing's entities are on: those of the LAYER table in its order, then the
+    /// ones an entity names that the table lacks.
+    /// </summary>
+    public IReadOnlyList<Layer> Items { get { return _items.Where(x => _used.Contains(x)).ToList(); } }
 
     /// <summary>
     /// The layer of that name, ignoring case; a name the table lacks is added.
@@ -36,6 +40,14 @@ namespace netDxf.Collections
         layer = new Layer(name);
         _items.Add(layer);
       }
+      return layer;
+    }
+
+    /// <summary>The layer an entity is on.</summary>
+    internal Layer Use(string name)
+    {
+      var layer = Get(name);
+      _used.Add(layer);
       return layer;
     }
   }
