@@ -64,7 +64,6 @@ namespace DXFCK.ViewModels
             // a time.
             CheckResultList.Clear();
             IsChecking = true;
-            IsDXF_Error = false;
 
             Assembly assembly = Assembly.GetExecutingAssembly();
             string exeVersion = assembly.GetName().Version.ToString();
@@ -133,6 +132,7 @@ namespace DXFCK.ViewModels
                     DxfDocument doc = null;
 
                     DxfVersion version = DxfVersion.Unknown;
+                    IsDXF_Error = false;
                     // A load failure is not reported here. It only sets IsDXF_Error and leaves
                     // version as DxfVersion.Unknown, so the header lines below still print and the
                     // drawing is skipped at the IsDXF_Error branch.
@@ -183,7 +183,6 @@ namespace DXFCK.ViewModels
                     // error DXF is made.
                     if (IsDXF_Error)
                     {
-                        IsChecking = false;
                         stringBuilder.AppendLine(string.Format("--------------------------------------------------------------------------------", Array.Empty<object>()));
                         sb1.AppendLine(string.Format("--------------------------------------------------------------------------------", Array.Empty<object>()));
                         string text = string.Format("Find - Error / - Warning", Array.Empty<object>());
@@ -2041,12 +2040,12 @@ namespace DXFCK.ViewModels
 
                 if (_warnDic.ContainsKey(DXFCK.Properties.Settings.Default.w_message22))
                 {
-                    _warnDic[DXFCK.Properties.Settings.Default.w_message21].Add(BuildErrorMessage(o, DXFCK.Properties.Settings.Default.w_message22, t));
+                    _warnDic[DXFCK.Properties.Settings.Default.w_message22].Add(BuildErrorMessage(o, DXFCK.Properties.Settings.Default.w_message22, t));
                 }
                 else
                 {
-                    _warnDic.Add(DXFCK.Properties.Settings.Default.w_message21, new List<string>());
-                    _warnDic[DXFCK.Properties.Settings.Default.w_message21].Add(BuildErrorMessage(o, DXFCK.Properties.Settings.Default.w_message22, t));
+                    _warnDic.Add(DXFCK.Properties.Settings.Default.w_message22, new List<string>());
+                    _warnDic[DXFCK.Properties.Settings.Default.w_message22].Add(BuildErrorMessage(o, DXFCK.Properties.Settings.Default.w_message22, t));
                 }
 
                 return false;

@@ -177,7 +177,13 @@ namespace DXFCK.ViewModels
         public string SelectedStaff
         {
             get { return _selectedStaff; }
-            set { SetProperty(ref _selectedStaff, value); }
+            set
+            {
+                SetProperty(ref _selectedStaff, value);
+                // 点検者は検査ログに出力されるため設定に保存する
+                Properties.Settings.Default.selectedStaff = value;
+                Properties.Settings.Default.Save();
+            }
         }
 
         /// <summary>
