@@ -354,7 +354,8 @@ namespace netDxf.Entities
     internal override void ReadOwn(DxfRecord r, DxfDocument doc) { Position = r.Point3(10); }
   }
 
-  public class Solid : EntityObject
+  /// <summary>A SOLID or TRACE: four corners (10 to 13) in the entity's plane.</summary>
+  public abstract class FourCornerEntity : EntityObject
   {
     public Vector2 FirstVertex { get; private set; }
     public Vector2 SecondVertex { get; private set; }
@@ -370,21 +371,9 @@ namespace netDxf.Entities
     }
   }
 
-  public class Trace : EntityObject
-  {
-    public Vector2 FirstVertex { get; private set; }
-    public Vector2 SecondVertex { get; private set; }
-    public Vector2 ThirdVertex { get; private set; }
-    public Vector2 FourthVertex { get; private set; }
+  public class Solid : FourCornerEntity { }
 
-    internal override void ReadOwn(DxfRecord r, DxfDocument doc)
-    {
-      FirstVertex = r.Point2(10);
-      SecondVertex = r.Point2(11);
-      ThirdVertex = r.Point2(12);
-      FourthVertex = r.Point2(13);
-    }
-  }
+  public class Trace : FourCornerEntity { }
 
   public class SplineVertex
   {
