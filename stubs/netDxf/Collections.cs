@@ -69,8 +69,6 @@ namespace netDxf.Collections
     }
 
     internal void Add(Block block) { _blocks[block.Name] = block; }
-
-    internal IEnumerable<Block> Items { get { return _blocks.Values; } }
   }
 
   /// <summary>
