@@ -19,15 +19,13 @@ namespace netDxf.Collections
   public class Layers
   {
     private readonly List<Layer> _items = new List<Layer>();
-    private readonly HashSet<Layer> _used = new HashSet<Layer>();
 
     internal Layers() { }
 
     /// <summary>
-    /// The layers the drawing's entities are on: those of the LAYER table in its order, then the
-    /// ones an entity names that the table lacks.
+    /// The layers of the LAYER table in its order, then the ones an entity names that the table lacks.
     /// </summary>
-    public IReadOnlyList<Layer> Items { get { return _items.Where(x => _used.Contains(x)).ToList(); } }
+    public IReadOnlyList<Layer> Items { get { return _items; } }
 
     /// <summary>
     /// The layer of that name, ignoring case; a name the table lacks is added.
@@ -40,14 +38,6 @@ namespace netDxf.Collections
         layer = new Layer(name);
         _items.Add(layer);
       }
-      return layer;
-    }
-
-    /// <summary>The layer an entity is on.</summary>
-    internal Layer Use(string name)
-    {
-      var layer = Get(name);
-      _used.Add(layer);
       return layer;
     }
   }

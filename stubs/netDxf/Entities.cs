@@ -99,7 +99,7 @@ namespace netDxf.Entities
         Record.Pairs.Insert(1, new CodeValue(5, Handle));
       }
       Handle = Handle.Trim();
-      Layer = doc.Layers.Use(Record.Get(8, "0"));
+      Layer = doc.Layers.Get(Record.Get(8, "0"));
       Color = new AciColor(Record.Int(62, 256));
       Linetype = new Linetype(Record.Get(6, "ByLayer"));
       Normal = new Vector3(Record.Double(210, 0), Record.Double(220, 0), Record.Double(230, 1));
