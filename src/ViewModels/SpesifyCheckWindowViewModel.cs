@@ -262,7 +262,7 @@ namespace DXFCK.ViewModels
                                 width = float.Parse(frame[0].TypeName);
                                 height = float.Parse(frame[0].WidthHeight);
                             }
-                            if (frame.Count > 0)
+                            if (origin.Count > 0)
                             {
                                 parameterWidth_1 = float.Parse(origin[0].TypeName);
                                 parameterWidth_2 = float.Parse(origin[0].WidthHeight);
@@ -295,9 +295,9 @@ namespace DXFCK.ViewModels
                                 // polyline with exactly four vertices is found, they stay that
                                 // way, no corner can match, and all four edges are reported.
                                 double maxMinX = double.MaxValue, maxMinY = double.MaxValue, maxMaxX = double.MinValue, maxMaxY = double.MinValue;
+                                double maxArea = double.MinValue;
                                 foreach (var poly in fElements)
                                 {
-                                    double maxArea = double.MinValue;
                                     // Only polylines with exactly four vertices are considered; an
                                     // outline drawn with a repeated fifth vertex is not.
                                     if (poly.Vertexes.Count == 4)
@@ -308,7 +308,7 @@ namespace DXFCK.ViewModels
                                         var minY = Math.Min(poly.Vertexes[0].Position.Y, poly.Vertexes[1].Position.Y);
                                         minY = Math.Min(minY, poly.Vertexes[2].Position.Y);
                                         minY = Math.Min(minY, poly.Vertexes[3].Position.Y);
-                                        var maxX = Math.Min(poly.Vertexes[0].Position.X, poly.Vertexes[1].Position.X);
+                                        var maxX = Math.Max(poly.Vertexes[0].Position.X, poly.Vertexes[1].Position.X);
                                         maxX = Math.Max(maxX, poly.Vertexes[2].Position.X);
                                         maxX = Math.Max(maxX, poly.Vertexes[3].Position.X);
                                         var maxY = Math.Max(poly.Vertexes[0].Position.Y, poly.Vertexes[1].Position.Y);
@@ -726,7 +726,6 @@ namespace DXFCK.ViewModels
                             stringBuilder.AppendLine(string.Format("{0},{1},{2},{3},{4},{5},{6}", "Warnning", "Handle", "Type", "Layer", "X", "Y", "Comment"));
                         }
 
-                        sb1.AppendLine(string.Format("{0} **********   {1}", TimeStamp.hhmmss, wrTxt));
                         if (_warnDic.Keys.Count > 0)
                         {
                             sb1.AppendLine(string.Format("{0},{1},{2},{3},{4},{5},{6}", "Warnning", "Handle", "Type", "Layer", "X", "Y", "Comment"));
