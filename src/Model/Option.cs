@@ -39,7 +39,7 @@ namespace DXFCK.Model
             new EnableEntity(true, "ELLIPSE", "楕円"),
             new EnableEntity(true, "HATCH", "ﾊｯﾁﾝｸﾞ"),
             new EnableEntity(true, "IMAGE", "ｲﾒｰｼﾞ"),
-            new EnableEntity(true, "INTERT", "BLOCK挿入"),
+            new EnableEntity(true, "INSERT", "BLOCK挿入"),
             new EnableEntity(true, "LINE", "線分"),
             new EnableEntity(true, "LWPOLYLINE", "簡易ﾎﾟﾘﾗｲﾝ"),
             new EnableEntity(true, "MLINE", "ﾏﾙﾁﾗｲﾝ"),
@@ -57,8 +57,8 @@ namespace DXFCK.Model
             new EnableEntity(true, "TEXT", "1行文字"),
             new EnableEntity(true, "TOLERANCE", "幾何公差"),
             new EnableEntity(true, "TRACE", "太線"),
-            new EnableEntity(true, "VIEWPOINT", "ﾋﾞｭｰﾎﾟｰﾄ"),
-            new EnableEntity(true, "WIPOUT", "ﾜｲﾌﾟアウト"),
+            new EnableEntity(true, "VIEWPORT", "ﾋﾞｭｰﾎﾟｰﾄ"),
+            new EnableEntity(true, "WIPEOUT", "ﾜｲﾌﾟアウト"),
             new EnableEntity(true, "XLINE", "構築線"),
         };
 

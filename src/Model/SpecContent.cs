@@ -96,9 +96,8 @@ namespace DXFCK.Model
                     // LAYER行の場合は
                     if (ruleText.ToUpper().StartsWith("LAYER"))
                     {
-                      // Only "LAYER=" and "Layer=" prefixes are stripped; another casing passes
-                      // the upper-case check but keeps its prefix in the layer name.
-                      layer = ruleText.Replace("LAYER=", "").Replace("Layer=", "");
+                      // The "LAYER=" prefix is stripped in any casing.
+                      layer = Regex.Replace(ruleText, "LAYER=", "", RegexOptions.IgnoreCase);
                       // A parameter section must have been listed under [Sections] first,
                       // otherwise this lookup throws and the catch below ends reading.
                       if (!this.SpecDic[section].ContainsKey(layer))

@@ -19,6 +19,8 @@ namespace DXFCK.Tests
       Assert.Equal(option.DefaultErrorMessageList.Select(x => x.Message), option.ErrMsgList);
       Assert.Equal(option.DefaultWarningMessageList.Take(option.WarnMsgList.Length).Select(x => x.Message), option.WarnMsgList);
       Assert.True(option.UseByLayer);
+      // The entity flags are keyed by the DXF type names.
+      Assert.True(option.EntityCheckDic["INSERT"] && option.EntityCheckDic["VIEWPORT"] && option.EntityCheckDic["WIPEOUT"]);
 
       try
       {
