@@ -99,7 +99,7 @@ namespace DXFCK.Model
                       // The "LAYER=" prefix is stripped in any casing.
                       layer = Regex.Replace(ruleText, "LAYER=", "", RegexOptions.IgnoreCase);
                       // A parameter section must have been listed under [Sections] first,
-                      // otherwise this lookup throws and the catch below ends reading.
+                      // otherwise this lookup throws and the catch below drops the whole file.
                       if (!this.SpecDic[section].ContainsKey(layer))
                       {
                         this.SpecDic[section].Add(layer, new ObservableCollection<SpecContentElement>());
@@ -155,8 +155,10 @@ namespace DXFCK.Model
       }
       catch (Exception ex)
       {
-        // Any failure only shows a message box; the object keeps whatever sections and layers were
-        // read up to that point.
+        // Any failure shows a message box and drops what was read, so no caller works on half-read
+        // rules: the file then has no sections.
+        this.SpecList.Clear();
+        this.SpecDic.Clear();
         MessageBox.Show(ex.Message);
       }
     }

@@ -149,10 +149,10 @@ namespace DXFCK.ViewModels
                 if (_specContent != null)
                 {
                     var colls = new ObservableCollection<SpecLayer>();
-                    if (_selectedSpec != null)
+                    // A name that the file lacks (or a file that could not be read) gives an empty
+                    // layer list.
+                    if (_selectedSpec != null && _specContent.SpecDic.ContainsKey(_selectedSpec))
                     {
-                        // The indexer throws if the selected name is not a key of SpecDic,
-                        // including an empty name when no specification was chosen.
                         if (_specContent.SpecDic[_selectedSpec].Keys.Count > 0)
                         {
                             foreach (var key in _specContent.SpecDic[_selectedSpec].Keys)
