@@ -90,7 +90,7 @@ namespace DXFCK.ViewModels
                 SelectedDxf = target;
                 StringBuilder sbOption = new StringBuilder();
 
-                stringBuilder.AppendLine(string.Format("--------------------------------------------------------------------------------", Array.Empty<object>()));
+                stringBuilder.AppendLine("--------------------------------------------------------------------------------");
                 stringBuilder.AppendLine(string.Format("{0}\tstart: \"{1}\"", TimeStamp.hhmmss, target.TargetFilePath));
                 // 検査結果を入れるための辞書を初期化
                 _errorDic.Clear();
@@ -183,13 +183,13 @@ namespace DXFCK.ViewModels
                     // error DXF is made.
                     if (IsDXF_Error)
                     {
-                        stringBuilder.AppendLine(string.Format("--------------------------------------------------------------------------------", Array.Empty<object>()));
-                        sb1.AppendLine(string.Format("--------------------------------------------------------------------------------", Array.Empty<object>()));
-                        string text = string.Format("Find - Error / - Warning", Array.Empty<object>());
+                        stringBuilder.AppendLine("--------------------------------------------------------------------------------");
+                        sb1.AppendLine("--------------------------------------------------------------------------------");
+                        string text = "Find - Error / - Warning";
                         stringBuilder.AppendLine(string.Format("{0} **********   {1}", TimeStamp.hhmmss, text));
                         sb1.AppendLine(string.Format("{0} **********   {1}", TimeStamp.hhmmss, text));
-                        stringBuilder.AppendLine(string.Format("適応外のDXFファイルです。DXFの環境パラメータをご確認ください。", Array.Empty<object>()));
-                        sb1.AppendLine(string.Format("適応外のDXFファイルです。DXFの環境パラメータをご確認ください。", Array.Empty<object>()));
+                        stringBuilder.AppendLine("適応外のDXFファイルです。DXFの環境パラメータをご確認ください。");
+                        sb1.AppendLine("適応外のDXFファイルです。DXFの環境パラメータをご確認ください。");
                         continue;
                     }
                     else
@@ -629,7 +629,7 @@ namespace DXFCK.ViewModels
                             // loop then ends at the check after the catch.
                             if (!IsChecking)
                             {
-                                stringBuilder.AppendLine(string.Format("中断", Array.Empty<object>()));
+                                stringBuilder.AppendLine("中断");
                                 MaxProgress = 0;
                                 Progress = 0;
                                 break;
@@ -637,8 +637,8 @@ namespace DXFCK.ViewModels
                         }
 
                         // 検査終了処理
-                        stringBuilder.AppendLine(string.Format("--------------------------------------------------------------------------------", Array.Empty<object>()));
-                        sb1.AppendLine(string.Format("--------------------------------------------------------------------------------", Array.Empty<object>()));
+                        stringBuilder.AppendLine("--------------------------------------------------------------------------------");
+                        sb1.AppendLine("--------------------------------------------------------------------------------");
                         Progress = 0;
                         Message = string.Format("{0}: Finish Check.", target.FileName);
 
@@ -763,8 +763,8 @@ namespace DXFCK.ViewModels
                             }
                         }
                         // The CSV log gets content only when the drawing has errors or warnings.
-                        sb1.AppendLine(string.Format("O K", Array.Empty<object>()));
-                        stringBuilder.AppendLine(string.Format("O K", Array.Empty<object>()));
+                        sb1.AppendLine("O K");
+                        stringBuilder.AppendLine("O K");
                         if (_errorDic.Keys.Count > 0 || _warnDic.Keys.Count > 0)
                         {
                             logCSV.Write(sb1.ToString());
@@ -789,7 +789,7 @@ namespace DXFCK.ViewModels
                 }
             }
 
-            Message = string.Format("Dxf Check Finished.", Array.Empty<object>());
+            Message = "Dxf Check Finished.";
             // The run log is written once, after all drawings, and is then opened.
             log.Write(stringBuilder.ToString());
             log.FileOpen();
