@@ -88,7 +88,6 @@ namespace DXFCK.ViewModels
                 DxfTarget target = DxfList[iDxfList];
                 IsGridViewSelected = true;
                 SelectedDxf = target;
-                StringBuilder sbOption = new StringBuilder();
 
                 stringBuilder.AppendLine("--------------------------------------------------------------------------------");
                 stringBuilder.AppendLine(string.Format("{0}\tstart: \"{1}\"", TimeStamp.hhmmss, target.TargetFilePath));
@@ -101,7 +100,6 @@ namespace DXFCK.ViewModels
                 try
                 {
                     StringBuilder sb1 = new StringBuilder();
-                    StringBuilder sb2 = new StringBuilder();
 
                     // 検査でエラーとなったオブジェクト（←通る線がひとつでもエラーになる場合のみ循環参照気味で無限ループになるため対策）のハンドルを格納するためのVAR
                     List<string> errorHandles = new List<string>();
@@ -112,7 +110,6 @@ namespace DXFCK.ViewModels
                     // than (0,0,1)), so warning-only entities never reach the error DXF.
                     List<string> outPutList = new List<string>();
 
-                    string exeLog = string.Format("{0}-{1}", @"Log", Path.GetFileName(target.TargetFilePath));
                     string dxfFileName = Path.Combine(logFolder, string.Format("{0}-{1}-{2}.dxf", @"Log", logFilePath, Path.GetFileNameWithoutExtension(target.TargetFilePath)));
                     string csvFileName = Path.Combine(logFolder, string.Format("{0}-{1}-{2}.csv", @"Log", logFilePath, Path.GetFileNameWithoutExtension(target.TargetFilePath)));
 
@@ -152,7 +149,6 @@ namespace DXFCK.ViewModels
                     // The header records both the enum member name and the string from its
                     // StringValue attribute.
                     string version_Value = version.GetAttribute<StringValueAttribute>().Value;
-                    string sLog = string.Format("{0} / \"{1}\"", target.SpecFilePath, target.Section);
 
                     // stringBuilder collects the run log for all drawings. sb1 collects the CSV
                     // log for this drawing only, and also records the staff name and the option
@@ -241,7 +237,6 @@ namespace DXFCK.ViewModels
                             parameterWidth_1 = 0;
                             parameterWidth_2 = 0;
                             string color = "";
-                            char[] parameterCh = new List<char> { '[', ']' }.ToArray();
                             bool isPass = true;
 
                             // The frame colour comes from the first entry whose Memo is exactly
@@ -388,11 +383,6 @@ namespace DXFCK.ViewModels
                                 continue;
                             }
                             //-----------------------
-                            var polylines = doc.Entities.Lines.Where(x => x.Layer.Name == layer.Name.ToUpper()).Select(x => x);
-                            var polyline2ds = doc.Entities.Polylines2D.Where(x => x.Layer.Name == layer.Name.ToUpper()).Select(x => x);
-
-                            // --- レイヤの線の太さ確認
-                            var lineWeightType = layer.Lineweight;
                             // --- レイヤの色確認
                             if (layer.Color == null)
                             {
@@ -446,8 +436,7 @@ namespace DXFCK.ViewModels
                                     foreach (var entObj in listEntityObject)
                                     {
                                         errorHandles.Add(entObj.Handle);
-                                        string comment = "";
-                                        comment = BuildErrorMessage(entObj, DXFCK.Properties.Settings.Default.e_message10_E_ZeroLayer);
+                                        string comment = BuildErrorMessage(entObj, DXFCK.Properties.Settings.Default.e_message10_E_ZeroLayer);
                                         if (!_errorDic.ContainsKey(DXFCK.Properties.Settings.Default.e_message10_E_ZeroLayer))
                                         {
                                             _errorDic[DXFCK.Properties.Settings.Default.e_message10_E_ZeroLayer] = new List<string>();
@@ -824,7 +813,6 @@ namespace DXFCK.ViewModels
             // EntityObject.Typeは認識しないため、渡しているEntityObjectのSubTypeで判断させる
             if (e == null)
             {
-                Line l = e as Line;
                 // With no entity, only the quoted message is returned. Callers that need the other
                 // six columns embed them in errorMessage, as the layer-name check does.
                 return string.Format("\"{0}\"", errorMessage);
@@ -955,7 +943,6 @@ namespace DXFCK.ViewModels
             // EntityObject.Typeは認識しないため、渡しているEntityObjectのSubTypeで判断させる
             if (e == null)
             {
-                var lineb = e as Line;
                 // Uses the same row layout as BuildErrorMessage. In this class only
                 // CheckNormalWarn builds its rows here; the other warning rows come from
                 // BuildErrorMessage.
@@ -1278,7 +1265,6 @@ namespace DXFCK.ViewModels
                     List<Vector2> l = new List<Vector2>();
                     foreach (var v in el.Vertexes)
                     {
-                        var v1list = new Vector3((float)v.X, (float)v.Y, 0.0f);
                         // Leader vertices are converted to WCS with the leader's offset as the
                         // origin, and their bounds must fit inside the box.
                         var v1 = CoordinateTransformer.OcsToWcs(new Vector3(v.X, v.Y, 0.0), el.Normal, new Vector3(el.Offset.X, el.Offset.Y, 0));
@@ -2125,7 +2111,6 @@ namespace DXFCK.ViewModels
             // whose X or Y is not a number. With the origin at (0,0), a line starting at
             // (0.000004, 0) matches and one starting at (0.00002, 0) does not.
             const double THRESHOLD = 0.00001;   //閾値
-            var leftElementsLine = list;
 
             foreach (var el in spcs)
             {
@@ -2135,8 +2120,8 @@ namespace DXFCK.ViewModels
                 {
                     if (list.Count() > 0 && list.ElementAt<EntityObject>(0) is Line)
                     {
-                        var leftElementsLine0 = leftElementsLine.Cast<Line>().Where(x => (Math.Abs(x.StartPoint.X - originX) < THRESHOLD) && (Math.Abs(x.StartPoint.Y - originY) < THRESHOLD));
-                        var leftElementsLine1 = leftElementsLine.Cast<Line>().Where(x => (Math.Abs(x.EndPoint.X - originX) < THRESHOLD) && (Math.Abs(x.EndPoint.Y - originY) < THRESHOLD));
+                        var leftElementsLine0 = list.Cast<Line>().Where(x => (Math.Abs(x.StartPoint.X - originX) < THRESHOLD) && (Math.Abs(x.StartPoint.Y - originY) < THRESHOLD));
+                        var leftElementsLine1 = list.Cast<Line>().Where(x => (Math.Abs(x.EndPoint.X - originX) < THRESHOLD) && (Math.Abs(x.EndPoint.Y - originY) < THRESHOLD));
 
                         if (leftElementsLine0.Count() > 0)
                         {
@@ -2153,7 +2138,7 @@ namespace DXFCK.ViewModels
                     {
                         // Vertexes.Find returns null when no vertex is near the origin. One
                         // polyline with a single near vertex is enough.
-                        var leftElementsLine2 = leftElementsLine.Cast<Polyline2D>().Where(x => x.Vertexes.Find(v => Math.Abs(v.Position.X - originX) < THRESHOLD && Math.Abs(v.Position.Y - originY) < THRESHOLD) != null);
+                        var leftElementsLine2 = list.Cast<Polyline2D>().Where(x => x.Vertexes.Find(v => Math.Abs(v.Position.X - originX) < THRESHOLD && Math.Abs(v.Position.Y - originY) < THRESHOLD) != null);
                         if (leftElementsLine2.Count() > 0)
                         {
                             Console.WriteLine("Find Origin: #{0}", leftElementsLine2.ElementAt<Polyline2D>(0).Handle);
@@ -2264,10 +2249,6 @@ namespace DXFCK.ViewModels
             {
                 Console.WriteLine("Line:" + entObjs.Count().ToString());
             }
-
-            var sw = new Stopwatch();
-            var sw1 = new Stopwatch();
-            var sw2 = new Stopwatch();
 
             if (entObjs.Count() > 0 && entObjs.ElementAt<EntityObject>(0) is Dimension)
             {
