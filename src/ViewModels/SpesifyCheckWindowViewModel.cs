@@ -1106,7 +1106,6 @@ namespace DXFCK.ViewModels
             double y1 = originY + 0;
             double x2 = width + originX;
             double y2 = height + originY;
-            double of = 1.0;
 
             // The branch is chosen from the type of the first element. The layer loop guarantees
             // that every element shares that type.
@@ -1124,7 +1123,7 @@ namespace DXFCK.ViewModels
                     var positions = new Vector3[] { el.FirstVertex, el.SecondVertex, el.ThirdVertex, el.FourthVertex };
                     foreach (var p in positions)
                     {
-                        if (x1 - of <= p.X && p.X <= x2 + of && y1 - of <= p.Y && p.Y <= y2 + of)
+                        if (x1 - TOLERANCE <= p.X && p.X <= x2 + TOLERANCE && y1 - TOLERANCE <= p.Y && p.Y <= y2 + TOLERANCE)
                         {
                             continue;
                         }
@@ -1160,7 +1159,7 @@ namespace DXFCK.ViewModels
                     // the whole box must lie within the frame.
                     var rect = ArcBoundingBox.GetMinMax(el);
 
-                    if (x1 - of <= rect["minX"] && rect["maxX"] <= x2 + of && y1 - of <= rect["minY"] && rect["maxY"] <= y2 + of)
+                    if (x1 - TOLERANCE <= rect["minX"] && rect["maxX"] <= x2 + TOLERANCE && y1 - TOLERANCE <= rect["minY"] && rect["maxY"] <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1196,7 +1195,7 @@ namespace DXFCK.ViewModels
                     var r = el.Radius;
                     // A circle must fit with its full radius. A centre at (50,25) with radius 30
                     // reaches X from 20 to 80 and Y from -5 to 55.
-                    if (x1 - of <= c.X - r && c.X + r <= x2 + of && y1 - of <= c.Y - r && c.Y + r <= y2 + of)
+                    if (x1 - TOLERANCE <= c.X - r && c.X + r <= x2 + TOLERANCE && y1 - TOLERANCE <= c.Y - r && c.Y + r <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1232,7 +1231,7 @@ namespace DXFCK.ViewModels
                     // Only the dimension's text reference point is tested, after conversion from
                     // its OCS to WCS. Its dimension and extension lines are not tested.
                     var p = CoordinateTransformer.OcsToWcs(new Vector3(el.TextReferencePoint.X, el.TextReferencePoint.Y, 0.0), el.Normal, new Vector3(0, 0, 0));
-                    if (x1 - of <= p.X && p.X <= x2 + of && y1 - of <= p.Y && p.Y <= y2 + of)
+                    if (x1 - TOLERANCE <= p.X && p.X <= x2 + TOLERANCE && y1 - TOLERANCE <= p.Y && p.Y <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1276,7 +1275,7 @@ namespace DXFCK.ViewModels
                     double maxX = l.Max(v => v.X);
                     double maxY = l.Max(v => v.Y);
 
-                    if (x1 - of <= minX && maxX <= x2 + of && y1 - of <= minY && maxY <= y2 + of)
+                    if (x1 - TOLERANCE <= minX && maxX <= x2 + TOLERANCE && y1 - TOLERANCE <= minY && maxY <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1308,7 +1307,7 @@ namespace DXFCK.ViewModels
                     }
 
                     var rect = EllipseBoundingBox.GetMinMax(el);
-                    if (x1 - of <= rect["minX"] && rect["maxX"] <= x2 + of && y1 - of <= rect["minY"] && rect["maxY"] <= y2 + of)
+                    if (x1 - TOLERANCE <= rect["minX"] && rect["maxX"] <= x2 + TOLERANCE && y1 - TOLERANCE <= rect["minY"] && rect["maxY"] <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1344,7 +1343,7 @@ namespace DXFCK.ViewModels
                     var w = el.Width;
                     // The image is tested from its converted position, extended by its width along
                     // X and its height along Y.
-                    if (x1 - of <= p.X && p.X + w <= x2 + of && y1 - of <= p.Y && p.Y + h <= y2 + of)
+                    if (x1 - TOLERANCE <= p.X && p.X + w <= x2 + TOLERANCE && y1 - TOLERANCE <= p.Y && p.Y + h <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1379,7 +1378,7 @@ namespace DXFCK.ViewModels
 
                     // Only the insertion point is tested, not the extent of the block's content.
                     var p = CoordinateTransformer.OcsToWcs(el.Position, el.Normal, new Vector3(0, 0, 0));
-                    if (x1 - of <= p.X && p.X <= x2 + of && y1 - of <= p.Y && p.Y <= y2 + of)
+                    if (x1 - TOLERANCE <= p.X && p.X <= x2 + TOLERANCE && y1 - TOLERANCE <= p.Y && p.Y <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1412,8 +1411,8 @@ namespace DXFCK.ViewModels
 
                     var l = el.StartPoint;
                     var l2 = el.EndPoint;
-                    if (x1 - of <= l.X && l.X <= x2 + of && y1 - of <= l.Y && l.Y <= y2 + of &&
-                    x1 - of <= l2.X && l2.X <= x2 + of && y1 - of <= l2.Y && l2.Y <= y2 + of)
+                    if (x1 - TOLERANCE <= l.X && l.X <= x2 + TOLERANCE && y1 - TOLERANCE <= l.Y && l.Y <= y2 + TOLERANCE &&
+                    x1 - TOLERANCE <= l2.X && l2.X <= x2 + TOLERANCE && y1 - TOLERANCE <= l2.Y && l2.Y <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1457,7 +1456,7 @@ namespace DXFCK.ViewModels
                     double minY = l.Min(v => v.Y);
                     double maxX = l.Max(v => v.X);
                     double maxY = l.Max(v => v.Y);
-                    if (x1 - of <= minX && maxX <= x2 + of && y1 - of <= minY && maxY <= y2 + of)
+                    if (x1 - TOLERANCE <= minX && maxX <= x2 + TOLERANCE && y1 - TOLERANCE <= minY && maxY <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1500,7 +1499,7 @@ namespace DXFCK.ViewModels
                     double maxX = l.Max(v => v.X);
                     double maxY = l.Max(v => v.Y);
 
-                    if (x1 - of <= minX && maxX <= x2 + of && y1 - of <= minY && maxY <= y2 + of)
+                    if (x1 - TOLERANCE <= minX && maxX <= x2 + TOLERANCE && y1 - TOLERANCE <= minY && maxY <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1544,7 +1543,7 @@ namespace DXFCK.ViewModels
 
                     // MText is tested at its converted position, and its top is taken as position
                     // plus one text height. The width of the text is not considered.
-                    if (x1 - of <= txtPosition.X && txtPosition.X <= x2 + of && y1 - of <= txtPosition.Y && txtPosition.Y + txtHeight <= y2 + of)
+                    if (x1 - TOLERANCE <= txtPosition.X && txtPosition.X <= x2 + TOLERANCE && y1 - TOLERANCE <= txtPosition.Y && txtPosition.Y + txtHeight <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1577,7 +1576,7 @@ namespace DXFCK.ViewModels
                     }
 
                     var l = el.Position;
-                    if (x1 - of <= l.X && l.X <= x2 + of && y1 - of <= l.Y && l.Y <= y2 + of)
+                    if (x1 - TOLERANCE <= l.X && l.X <= x2 + TOLERANCE && y1 - TOLERANCE <= l.Y && l.Y <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1612,7 +1611,7 @@ namespace DXFCK.ViewModels
                     var l = el.Origin;
                     // Only the defining point is tested. The infinite extent of a ray, or of an
                     // XLine below, is ignored.
-                    if (x1 - of <= l.X && l.X <= x2 + of && y1 - of <= l.Y && l.Y <= y2 + of)
+                    if (x1 - TOLERANCE <= l.X && l.X <= x2 + TOLERANCE && y1 - TOLERANCE <= l.Y && l.Y <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1645,7 +1644,7 @@ namespace DXFCK.ViewModels
                     }
 
                     var p = CoordinateTransformer.OcsToWcs(new Vector3(el.Position.X, el.Position.Y, 0.0), el.Normal, new Vector3(0, 0, 0));
-                    if (x1 - of <= p.X && p.X <= x2 + of && y1 - of <= p.Y && p.Y <= y2 + of)
+                    if (x1 - TOLERANCE <= p.X && p.X <= x2 + TOLERANCE && y1 - TOLERANCE <= p.Y && p.Y <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1681,7 +1680,7 @@ namespace DXFCK.ViewModels
                     var l = new Vector2[] { el.FirstVertex, el.SecondVertex, el.ThirdVertex, el.FourthVertex };
                     foreach (var p in l)
                     {
-                        if (x1 - of <= p.X && p.X <= x2 + of && y1 - of <= p.Y && p.Y <= y2 + of)
+                        if (x1 - TOLERANCE <= p.X && p.X <= x2 + TOLERANCE && y1 - TOLERANCE <= p.Y && p.Y <= y2 + TOLERANCE)
                         {
                             continue;
                         }
@@ -1725,7 +1724,7 @@ namespace DXFCK.ViewModels
                         double minX = el.FitPoints.Min(v => v.X);
                         double minY = el.FitPoints.Min(v => v.Y);
 
-                        if (x1 - of <= minX && maxX <= x2 + of && y1 - of <= minY && maxY <= y2 + of)
+                        if (x1 - TOLERANCE <= minX && maxX <= x2 + TOLERANCE && y1 - TOLERANCE <= minY && maxY <= y2 + TOLERANCE)
                         { }
                         else
                         {
@@ -1752,7 +1751,7 @@ namespace DXFCK.ViewModels
                         var minX = rect["minX"];
                         var minY = rect["minY"];
 
-                        if (x1 - of <= minX && maxX <= x2 + of && y1 - of <= minY && maxY <= y2 + of)
+                        if (x1 - TOLERANCE <= minX && maxX <= x2 + TOLERANCE && y1 - TOLERANCE <= minY && maxY <= y2 + TOLERANCE)
                         { }
                         else
                         {
@@ -1793,7 +1792,7 @@ namespace DXFCK.ViewModels
                     // Text is tested only at its insertion point, converted with its backward
                     // flag. The rest of the string may run past the frame.
                     var txtPosition = CoordinateTransformer.OcsToWcs(el.Position, el.Normal, new Vector3(0, 0, 0), el.IsBackward);
-                    if (x1 - of <= txtPosition.X && txtPosition.X <= x2 + of && y1 - of <= txtPosition.Y && txtPosition.Y <= y2 + of)
+                    if (x1 - TOLERANCE <= txtPosition.X && txtPosition.X <= x2 + TOLERANCE && y1 - TOLERANCE <= txtPosition.Y && txtPosition.Y <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1826,7 +1825,7 @@ namespace DXFCK.ViewModels
                     }
 
                     var p = CoordinateTransformer.OcsToWcs(el.Position, el.Normal, new Vector3(0, 0, 0));
-                    if (x1 - of <= p.X && p.X <= x2 + of && y1 - of <= p.Y && p.Y <= y2 + of)
+                    if (x1 - TOLERANCE <= p.X && p.X <= x2 + TOLERANCE && y1 - TOLERANCE <= p.Y && p.Y <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1865,7 +1864,7 @@ namespace DXFCK.ViewModels
                     double minX = l.Min(x => x.X);
                     double minY = l.Min(x => x.Y);
 
-                    if (x1 - of <= minX && maxX <= x2 + of && y1 - of <= minY && maxY <= y2 + of)
+                    if (x1 - TOLERANCE <= minX && maxX <= x2 + TOLERANCE && y1 - TOLERANCE <= minY && maxY <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1902,7 +1901,7 @@ namespace DXFCK.ViewModels
                     double vpHeight = el.Height;
                     double vpWidth = el.Width;
                     // A viewport is tested as a box of its width and height centred on Center.
-                    if (x1 - of <= l.X - vpWidth / 2 && l.X + vpWidth / 2 <= x2 + of && y1 - of <= l.Y - vpHeight / 2 && l.Y + vpHeight / 2 <= y2 + of)
+                    if (x1 - TOLERANCE <= l.X - vpWidth / 2 && l.X + vpWidth / 2 <= x2 + TOLERANCE && y1 - TOLERANCE <= l.Y - vpHeight / 2 && l.Y + vpHeight / 2 <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1942,7 +1941,7 @@ namespace DXFCK.ViewModels
                     double maxX = l.Max(v => v.X);
                     double maxY = l.Max(v => v.Y);
 
-                    if (x1 - of <= minX && maxX <= x2 + of && y1 - of <= minY && maxY <= y2 + of)
+                    if (x1 - TOLERANCE <= minX && maxX <= x2 + TOLERANCE && y1 - TOLERANCE <= minY && maxY <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -1975,7 +1974,7 @@ namespace DXFCK.ViewModels
                     }
 
                     var l = el.Origin;
-                    if (x1 - of <= l.X && l.X <= x2 + of && y1 - of <= l.Y && l.Y <= y2 + of)
+                    if (x1 - TOLERANCE <= l.X && l.X <= x2 + TOLERANCE && y1 - TOLERANCE <= l.Y && l.Y <= y2 + TOLERANCE)
                     { }
                     else
                     {
@@ -2110,7 +2109,6 @@ namespace DXFCK.ViewModels
             // returns. An empty spcs or an empty list returns false, and so does an origin entry
             // whose X or Y is not a number. With the origin at (0,0), a line starting at
             // (0.000004, 0) matches and one starting at (0.00002, 0) does not.
-            const double THRESHOLD = 0.00001;   //閾値
 
             foreach (var el in spcs)
             {
