@@ -2210,14 +2210,14 @@ namespace DXFCK.ViewModels
                         if (entObj is Dimension)
                         {
                             Dimension parentDimension = entObj as Dimension;
-                            var blocck = blocks[parentDimension.Block.ToString()];
-                            if (blocck != null)
+                            var block = blocks[parentDimension.Block.ToString()];
+                            if (block != null)
                             {
                                 // Only MText inside the dimension block is checked; other entities
                                 // in the block are not.
-                                var testss = blocck.Entities.Where(a => a is MText).Select(s => s);
-                                CheckStyle(testss, specStyles, errorHandles, entObj.Color.Index);
-                                CheckFont(testss, specFonts, errorHandles);
+                                var mtexts = block.Entities.Where(a => a is MText).Select(s => s);
+                                CheckStyle(mtexts, specStyles, errorHandles, entObj.Color.Index);
+                                CheckFont(mtexts, specFonts, errorHandles);
                             }
                         }
                     }
@@ -2508,37 +2508,37 @@ namespace DXFCK.ViewModels
 
                             if (!isFreeStyle)
                             {
-                                bool flag1 = false;
-                                int itmp_1 = -1;
+                                bool isAllowed = false;
+                                int colorIndex = -1;
                                 for (int i = 0; i < specStyle.Count(); i++)
                                 {
-                                    SpecContentElement scher = specStyle.ElementAt<SpecContentElement>(i);
-                                    if (int.TryParse(scher.Color, out itmp_1))
+                                    SpecContentElement spcStyle = specStyle.ElementAt<SpecContentElement>(i);
+                                    if (int.TryParse(spcStyle.Color, out colorIndex))
                                     {
-                                        if (itmp_1 == -1)
+                                        if (colorIndex == -1)
                                         {
-                                            flag1 = true;
+                                            isAllowed = true;
                                             break;
                                         }
                                         if (setColorIndex < 0)
                                         {
-                                            if (entObj.Color.Index == itmp_1)
+                                            if (entObj.Color.Index == colorIndex)
                                             {
-                                                flag1 = true;
+                                                isAllowed = true;
                                                 break;
                                             }
                                         }
                                         else
                                         {
-                                            if (setColorIndex == itmp_1)
+                                            if (setColorIndex == colorIndex)
                                             {
-                                                flag1 = true;
+                                                isAllowed = true;
                                                 break;
                                             }
                                         }
                                     }
                                 }
-                                if (!flag1)
+                                if (!isAllowed)
                                 {
                                     shiftTxt = BuildErrorMessage(entObj, DXFCK.Properties.Settings.Default.e_message03_ColorNum, String.Format("Color:{0} TEXT:{1}", entObj.Color.Index, txt));
                                     if (!_errorDic.ContainsKey(DXFCK.Properties.Settings.Default.e_message03_ColorNum))
@@ -2555,27 +2555,27 @@ namespace DXFCK.ViewModels
                             }
                             if (!isFreeHeight)
                             {
-                                bool flag1 = false;
-                                double dtmp = -1.0;
+                                bool isAllowed = false;
+                                double height = -1.0;
                                 for (int i = 0; i < specStyle.Count(); i++)
                                 {
-                                    SpecContentElement scher = specStyle.ElementAt<SpecContentElement>(i);
-                                    if (double.TryParse(scher.WidthHeight, out dtmp))
+                                    SpecContentElement spcStyle = specStyle.ElementAt<SpecContentElement>(i);
+                                    if (double.TryParse(spcStyle.WidthHeight, out height))
                                     {
                                         //FreeHeightのものを先に確認する
-                                        if (dtmp == -1.0)
+                                        if (height == -1.0)
                                         {
-                                            flag1 = true;
+                                            isAllowed = true;
                                             break;
                                         }
-                                        if (Math.Abs(txtHeight - dtmp) < THRESHOLD)
+                                        if (Math.Abs(txtHeight - height) < THRESHOLD)
                                         {
-                                            flag1 = true;
+                                            isAllowed = true;
                                             break;
                                         }
                                     }
                                 }
-                                if (!flag1)
+                                if (!isAllowed)
                                 {
                                     shiftTxt = BuildErrorMessage(entObj, DXFCK.Properties.Settings.Default.e_message06_TextHeight, String.Format("Height:{0}  TEXT:{1}", txtHeight, txt));
                                     if (!_errorDic.ContainsKey(DXFCK.Properties.Settings.Default.e_message06_TextHeight))
@@ -2800,13 +2800,13 @@ namespace DXFCK.ViewModels
                     {
                         // Without a spec file the dialog opens empty; otherwise it opens on the
                         // current file and section. On OK, all four values are copied back.
-                        var vm = string.IsNullOrEmpty(SpecFile) ? new SpecificationsWindow() : new SpecificationsWindow(SpecFile, SelectedSpec);
-                        if (vm.ShowDialog() ?? false)
+                        var window = string.IsNullOrEmpty(SpecFile) ? new SpecificationsWindow() : new SpecificationsWindow(SpecFile, SelectedSpec);
+                        if (window.ShowDialog() ?? false)
                         {
-                            SpecLayerList = vm.SpecLayerList;
-                            SpecList = vm.SpecList;
-                            SelectedSpec = vm.SelectedSpec;
-                            SpecFile = vm.SpecFile;
+                            SpecLayerList = window.SpecLayerList;
+                            SpecList = window.SpecList;
+                            SelectedSpec = window.SelectedSpec;
+                            SpecFile = window.SpecFile;
                             if (DxfList.Count == 0)
                             {
                                 ShowAddDxfCommand.Execute();
@@ -2921,8 +2921,8 @@ namespace DXFCK.ViewModels
                 return _showOptionCommand ?? (_showOptionCommand =
                     new DelegateCommand(() =>
                     {
-                        var vm = new OptionWindow();
-                        if (vm.ShowDialog() ?? false)
+                        var window = new OptionWindow();
+                        if (window.ShowDialog() ?? false)
                         {
                         }
                     },
