@@ -15,7 +15,7 @@ namespace DXFCK.Controls
     {
       // Setting this from a binding does not change the tree's selection; values only flow out
       // from the tree.
-      get { return (object)GetValue(BindableSelectedItemProperty); }
+      get { return GetValue(BindableSelectedItemProperty); }
       set { this.SetValue(BindableSelectedItemProperty, value); }
     }
 

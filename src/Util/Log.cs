@@ -117,14 +117,14 @@ namespace DXFCK.Util
             }
 
             // 書き込み用ストリーム
-            StreamWriter _writer = new StreamWriter(_fileName, _isAppend, _encoding);
+            StreamWriter writer = new StreamWriter(_fileName, _isAppend, _encoding);
             // The stream is opened before this try, so an open failure reaches the caller. The
             // text is always passed through string.Format, so literal braces need escaping even
             // without args. A FormatException is shown rather than thrown.
             try
             {
                 // 出力
-                _writer.WriteLine(format, args);
+                writer.WriteLine(format, args);
             }
             catch(Exception e)
             {
@@ -135,7 +135,7 @@ namespace DXFCK.Util
             finally
             {
                 // クローズ
-                _writer.Close();
+                writer.Close();
             }
         }
 

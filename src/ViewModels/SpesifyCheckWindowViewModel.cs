@@ -690,7 +690,6 @@ namespace DXFCK.ViewModels
                             var cloneEntObj = doc.Entities.All.Where(x => errorHandles.Contains(x.Handle)).ToArray();
                             var innerEntObjs = cloneEntObj.Select(x => x.Clone() as EntityObject);
                             doc.Entities.Clear();
-                            doc.Entities.Clear();
                             doc.Entities.Add(innerEntObjs);
 
                             doc.Save(dxfFileName);
@@ -1065,7 +1064,7 @@ namespace DXFCK.ViewModels
             // accepted from 9 to 111 and Y from 4 to 56. Hidden entities are skipped with a
             // warning. Every other entity also gets the normal-vector test, and an entity outside
             // the box adds an error row and its handle to errorHandles.
-            char[] parameterCh = new List<char> { '[', ']' }.ToArray();
+            char[] parameterCh = new char[] { '[', ']' };
             string scaleValue = "";
             double width = 0;
             double height = 0;
