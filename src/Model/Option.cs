@@ -118,7 +118,7 @@ namespace DXFCK.Model
             this.UseByLayer = Settings.Default.useByLayer;
             this.UseByBlock = Settings.Default.useByBlock;
 
-            this.CheckLineWitdh = Settings.Default.useChekLineWidth;
+            this.CheckLineWidth = Settings.Default.useChekLineWidth;
             this.CheckFrameError = Settings.Default.useCheckFrameError;
 
             // Must keep the same length and order as _defaultEntityList, because the loop below
@@ -206,7 +206,7 @@ namespace DXFCK.Model
         public bool UseByLayer { get; private set; }
         public bool UseByBlock { get; private set; }
 
-        public bool CheckLineWitdh { get; private set; }
+        public bool CheckLineWidth { get; private set; }
 
         public bool CheckFrameError { get; private set; }
 
@@ -257,7 +257,7 @@ namespace DXFCK.Model
             }
         }
 
-        public bool DefaultCheckLineWitdh
+        public bool DefaultCheckLineWidth
         {
             get
             {
